@@ -1,0 +1,10 @@
+namespace MemoryClassic
+{
+    public enum Difficulty
+    {
+        Easy,
+        Normal,
+        Hard,
+        Custom
+    }
+}
