@@ -46,6 +46,9 @@ namespace MemoryClassic
         {
             _turns = 0; // reset turns
             _gameOn = false;
+            _resetCards.Stop();
+            _cardA = null;
+            _cardB = null;
             ShuffleCards();
             SetBoard();
         }
