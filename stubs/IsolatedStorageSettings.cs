@@ -11,6 +11,8 @@ namespace System.IO.IsolatedStorage
     {
         private const string _fileName = "ApplicationSettings.xml";
 
+        private static readonly DataContractSerializer _serializer = new DataContractSerializer(typeof(Dictionary<string, object>));
+
         private static IsolatedStorageSettings _applicationSettings;
 
         private Dictionary<string, object> _values = new Dictionary<string, object>();
@@ -49,7 +51,7 @@ namespace System.IO.IsolatedStorage
             using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForAssembly())
             using (Stream stream = store.CreateFile(_fileName))
             {
-                new DataContractSerializer(typeof(Dictionary<string, object>)).WriteObject(stream, _values);
+                _serializer.WriteObject(stream, _values);
             }
         }
 
@@ -64,7 +66,7 @@ namespace System.IO.IsolatedStorage
                 {
                     using (Stream stream = store.OpenFile(_fileName, FileMode.Open))
                     {
-                        _values = (Dictionary<string, object>)new DataContractSerializer(typeof(Dictionary<string, object>)).ReadObject(stream);
+                        _values = (Dictionary<string, object>)_serializer.ReadObject(stream);
                     }
                 }
             }
