@@ -80,7 +80,7 @@ namespace MemoryClassic
         {
             get
             {
-                return TimeSpan.Parse(GetValueOrDefault(IntermediateTimePropertyName, TimeSpan.FromSeconds(9999).ToString()).ToString());
+                return TimeSpan.Parse(GetValueOrDefault(IntermediateTimePropertyName, TimeSpan.FromSeconds(9999).ToString()));
             }
             set
             {
@@ -147,7 +147,7 @@ namespace MemoryClassic
         {
             get
             {
-                return TimeSpan.Parse(GetValueOrDefault(AdvancedTimePropertyName, TimeSpan.FromSeconds(9999).ToString()).ToString());
+                return TimeSpan.Parse(GetValueOrDefault(AdvancedTimePropertyName, TimeSpan.FromSeconds(9999).ToString()));
             }
             set
             {
